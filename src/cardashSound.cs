@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the car dash clip player; other scripts reach it through the static mee.
+/// </summary>
+public class cardashSound : MonoBehaviour {
+
+	public static cardashSound mee;
+    public AudioClip carDash;
+	// Use this for initialization
+	void Start () {
+
+		// mee is only assigned in Start, so callers before then see null, and the last instance
+		// started wins.
+		mee = this;
+	}
+
+	public void carDashSoundFun()
+	{
+		// Repeated calls while the sound is playing are ignored rather than restarting it.
+		if(!audio.isPlaying)
+		{
+			audio.Play();
+		}
+
+	}
+	// Update is called once per frame
+	void Update () {
+
+	}
+}
