@@ -26,7 +26,7 @@ public class CarSelection : MonoBehaviour {
 		// Only unlocked buttons respond; index 0 loads "level1" via DumyScene.
 		for (int i=0; i<PlayerPrefs.GetInt("unlockLevels"); i++) {
 			if(lvls[i].GetScreenRect().Contains(pos)){
-				clickedLevel = (i+1);
+				LevelSelection.clickedLevel = clickedLevel = (i+1);
 						print (clickedLevel);
 				DumyScript.levelName = "level"+clickedLevel;
 				Application.LoadLevel("DumyScene");

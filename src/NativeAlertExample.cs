@@ -31,12 +31,12 @@ public class NativeAlertExample : MonoBehaviour
 		// Guns buy sku index 4, levels index 1.
 		if (clickedBtn == "Yes" && test == "guns")
 		{
-			GoogleIAB.purchaseProduct(DaldaLorInApps.Instance.allSkus[4]);
+			GoogleIAB.purchaseProduct(IGamesInApps.Instance.allSkus[4]);
 
 		}
 		if (clickedBtn == "Yes" && test == "level")
 		{
-			GoogleIAB.purchaseProduct(DaldaLorInApps.Instance.allSkus[1]);
+			GoogleIAB.purchaseProduct(IGamesInApps.Instance.allSkus[1]);
 		}
 		
 		if (clickedBtn == "No")

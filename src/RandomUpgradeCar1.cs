@@ -38,4 +38,13 @@ public class RandomUpgradeCar1 : MonoBehaviour
 			}
 		}
 	}
+
+	// Sent by the level-complete screen's Continue button: hides every car.
+	void DisableCars ()
+	{
+		for (int i = 0; i < cars.Length; i++) 
+		{
+			cars[i].SetActive(false);
+		}
+	}
 }
