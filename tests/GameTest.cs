@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// The engine and the game keep their state in statics, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts on a clean engine with the example's scenes and prefabs, its printed lines caught.</summary>
+public abstract class GameTest
+{
+	protected readonly List<string> printed = new List<string>();
+
+	protected GameTest()
+	{
+		Scenes.Register();
+		Runner.Reset();
+		Runner.Output = printed.Add;
+		// Spawn indices live in statics and wrap only before a timed spawn: a scene left sooner, as
+		// tests leave them, would leave them past the spawn points for the next start.
+		DumyCarsMenu.carPos = 0;
+	}
+
+	/// <summary>Loads level n as the pickers leave it; its scripts start on the first frame.</summary>
+	protected static GameController Level(int n)
+	{
+		LevelSelection.clickedLevel = n;
+		GameController.carOpponentPos = 0; // as DumyCarsMenu.carPos above
+		Runner.Load("level" + n);
+		return GameObject.Find("GameController").GetComponent<GameController>();
+	}
+
+	protected static void Until(Func<bool> done, float seconds)
+	{
+		for (int frame = 0; !done(); frame++)
+		{
+			Assert.True(frame < seconds / Runner.FrameTime, "still waiting after " + seconds + " s");
+			Runner.Step();
+		}
+	}
+
+	protected static void WaitUntil(float time)
+	{
+		Until(() => Time.time >= time - 0.001f, 120);
+	}
+}
