@@ -52,7 +52,7 @@ static void Show()
 		if (text && text.enabled)
 			Console.WriteLine("  text: " + text.text);
 		GUITexture texture = o.GetComponent<GUITexture>();
-		if (texture)
+		if (texture && texture.enabled)
 			Console.WriteLine("  texture " + o.name + ": " + texture.GetScreenRect());
 	}
 }
