@@ -215,7 +215,7 @@ public static class Scenes
 
 	static GameObject View(string name, bool active)
 	{
-		GameObject view = Thing(name, 100, -60);
+		GameObject view = new GameObject(name);
 		view.transform.position = new Vector3(100, 80, -60);
 		view.tag = "MainCamera";
 		view.AddComponent<Camera>();
