@@ -7,6 +7,7 @@ public class DumyCarsMenu : MonoBehaviour {
 	public Transform[] pos ;
 	public static int carPos ;
 	void Start () {
+		carPos = 0;
 		SpawnCar();
 		// Ticks every second after a one-second delay, so enemyCountDown counts seconds.
 		InvokeRepeating("SendCar",1,1);

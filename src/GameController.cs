@@ -89,6 +89,7 @@ public class GameController : MonoBehaviour
 		totalCarsOnStage3 = 0;
 		totalCarsOnStage5 = 0;
 		totalCarsOnStageOpposite = 0;
+		carPos = carPos2 = carPos3 = carPosOpposite = carOpponentPos = carOpponentPosOpp = 0;
 
 		GameControllerInstance = this;
 		enemyCountDown = 0;

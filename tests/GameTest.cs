@@ -16,16 +16,12 @@ public abstract class GameTest
 		Scenes.Register();
 		Runner.Reset();
 		Runner.Output = printed.Add;
-		// Spawn indices live in statics and wrap only before a timed spawn: a scene left sooner, as
-		// tests leave them, would leave them past the spawn points for the next start.
-		DumyCarsMenu.carPos = 0;
 	}
 
 	/// <summary>Loads level n as the pickers leave it; its scripts start on the first frame.</summary>
 	protected static GameController Level(int n)
 	{
 		LevelSelection.clickedLevel = n;
-		GameController.carOpponentPos = 0; // as DumyCarsMenu.carPos above
 		Runner.Load("level" + n);
 		return GameObject.Find("GameController").GetComponent<GameController>();
 	}

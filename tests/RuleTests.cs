@@ -95,6 +95,19 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void SpawnIndicesLeftPastTheSpawnPointsStartOverWithTheScene()
+	{
+		DumyCarsMenu.carPos = 3;
+		Runner.Load("menu");
+		Runner.Step();
+		GameController.carPos = GameController.carPosOpposite = GameController.carOpponentPos = 4;
+		Level(12);
+		Runner.Step();
+		Assert.DoesNotContain(printed, line => line.StartsWith("error:"));
+		Assert.Single(GameObject.FindGameObjectsWithTag("AiCarOpposite"));
+	}
+
+	[Fact]
 	public void ReplayingAnEarlierLevelUnlocksNothing()
 	{
 		PlayerPrefs.SetInt("unlockLevels", 3);
