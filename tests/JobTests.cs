@@ -33,12 +33,16 @@ public class JobTests : GameTest
 		WaitUntil(17.9f);
 		Assert.False(GameController.IsCamReachesPosBool);
 		Assert.Single(GameObject.FindGameObjectsWithTag("AiCar"));
-		WaitUntil(18.1f);
+		WaitUntil(35);
+		GameObject[] held = GameObject.FindGameObjectsWithTag("AiCar");
+		Assert.Equal(4, held.Count(car => car.GetComponent<ObjectMoving>().velocitySpeed == 0));
 		Runner.Tap(300, 300);
 		Assert.True(game.GreenSignal.activeInHierarchy);
 		Until(() => GameController.carCount == 1, 6);
 		Assert.Equal("1/10", game.carPassedText.text);
 		Assert.Equal("10", game.levelScore.text);
+		Until(() => held.All(car => !car), 15);
+		Assert.Equal(held.Length, GameController.carCount);
 		Until(() => Application.loadedLevelName == "LevelComplete", 60);
 		Assert.Equal(100, PublicScript.score);
 		Assert.Equal(10, GameController.carCount);
