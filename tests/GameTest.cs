@@ -39,4 +39,13 @@ public abstract class GameTest
 	{
 		Until(() => Time.time >= time - 0.001f, 120);
 	}
+
+	/// <summary>The level stays loaded until just before the time, and LevelFailed is loaded just after it.</summary>
+	protected static void FailsAt(float time)
+	{
+		WaitUntil(time - 0.1f);
+		Assert.Equal("level1", Application.loadedLevelName);
+		WaitUntil(time + 0.1f);
+		Assert.Equal("LevelFailed", Application.loadedLevelName);
+	}
 }

@@ -72,10 +72,7 @@ public class JobTests : GameTest
 		Assert.Contains("traffic jam", printed);
 		Assert.True(game.cams[2].activeInHierarchy);
 		Assert.False(game.cams[0].activeInHierarchy);
-		WaitUntil(jammed + 3.9f);
-		Assert.Equal("level1", Application.loadedLevelName);
-		WaitUntil(jammed + 4.1f);
-		Assert.Equal("LevelFailed", Application.loadedLevelName);
+		FailsAt(jammed + 4);
 	}
 
 	[Fact]
@@ -99,10 +96,7 @@ public class JobTests : GameTest
 		Vector3 sight = crashCamera.rotation * Vector3.forward, toCrash = (game.crashLookAt.position - crashCamera.position).normalized;
 		Assert.Equal(toCrash.y, sight.y, 3);
 		Assert.Equal(toCrash.z, sight.z, 3);
-		WaitUntil(crashed + 4.4f);
-		Assert.Equal("level1", Application.loadedLevelName);
-		WaitUntil(crashed + 4.6f);
-		Assert.Equal("LevelFailed", Application.loadedLevelName);
+		FailsAt(crashed + 4.5f);
 	}
 
 	[Fact]
