@@ -10,6 +10,7 @@ public class CarSelection : MonoBehaviour {
 	void Start () {
 		
 			if (PlayerPrefs.GetInt("unlockLevels") == 0) {
+				PlayerPrefs.SetInt("unlockLevels",1);
 			}
 			if (unlockedLevels <= 0) {
 				unlockedLevels=1;

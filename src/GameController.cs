@@ -59,7 +59,7 @@ public class GameController : MonoBehaviour
 	public GameObject DemoTrain1,DemoTrain2;
 	public bool ClickedOnScreen=false;
 	public GameObject Cam;
-	GameObject[] go;
+	GameObject[] go = new GameObject[0];
 
 	// Update is called once per frame
 	void Update ()
@@ -450,7 +450,7 @@ public class GameController : MonoBehaviour
 				
 				// The camera pan lasts 9 s, but Crash loads the failed screen after 4 s, so the
 				// pan is cut off partway.
-				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"esetype","easeInBack" ));
+				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
 			}
 		}
@@ -466,7 +466,7 @@ public class GameController : MonoBehaviour
 				
 				SwitchCame();
 				
-				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"esetype","easeInBack" ));
+				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
 			}
 		}
@@ -481,7 +481,7 @@ public class GameController : MonoBehaviour
 				
 				SwitchCame();
 				
-				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"esetype","easeInBack" ));
+				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
 			}
 		}
@@ -496,7 +496,7 @@ public class GameController : MonoBehaviour
 				
 				SwitchCame();
 				
-				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"esetype","easeInBack" ));
+				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
 			}
 		}
@@ -511,7 +511,7 @@ public class GameController : MonoBehaviour
 				
 				SwitchCame();
 				
-				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"esetype","easeInBack" ));
+				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
 			}
 		}
@@ -526,7 +526,7 @@ public class GameController : MonoBehaviour
 				
 				SwitchCame();
 				
-				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"esetype","easeInBack" ));
+				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
 			}
 		}
@@ -541,7 +541,7 @@ public class GameController : MonoBehaviour
 				
 				SwitchCame();
 				
-				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"esetype","easeInBack" ));
+				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
 			}
 		}
@@ -556,7 +556,7 @@ public class GameController : MonoBehaviour
 				
 				SwitchCame();
 				
-				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"esetype","easeInBack" ));
+				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
 			}
 		}
@@ -571,7 +571,7 @@ public class GameController : MonoBehaviour
 				
 				SwitchCame();
 				
-				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"esetype","easeInBack" ));
+				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
 			}
 		}
@@ -631,7 +631,7 @@ public class GameController : MonoBehaviour
 						target2.SetActive(false);
 						GreenSignal2.SetActive(true);
 						RedSignal2.SetActive(false);
-						go = GameObject.FindGameObjectsWithTag("AiCarOpposite");
+						GameObject[] go = GameObject.FindGameObjectsWithTag("AiCarOpposite");
 						for(int i =0;i < go.Length;i++)
 						{
 							go[i].GetComponent<ObjectMovingOpposite>().velocitySpeed = go[i].GetComponent<ObjectMovingOpposite>().maxVelocitySpeed;
@@ -655,7 +655,7 @@ public class GameController : MonoBehaviour
 					target3.SetActive(false);
 					GreenSignal3.SetActive(true);
 					RedSignal3.SetActive(false);
-					go = GameObject.FindGameObjectsWithTag("AiCar2");
+					GameObject[] go = GameObject.FindGameObjectsWithTag("AiCar2");
 					for(int i =0;i < go.Length;i++)
 					{
 						go[i].GetComponent<ObjectMoving2>().velocitySpeed = go[i].GetComponent<ObjectMoving2>().maxVelocitySpeed;
@@ -677,7 +677,7 @@ public class GameController : MonoBehaviour
 					target5.SetActive(false);
 					GreenSignal5.SetActive(true);
 					RedSignal5.SetActive(false);
-					go = GameObject.FindGameObjectsWithTag("AiCar3");
+					GameObject[] go = GameObject.FindGameObjectsWithTag("AiCar3");
 					for(int i =0;i < go.Length;i++)
 					{
 						go[i].GetComponent<ObjectMoving3>().velocitySpeed = go[i].GetComponent<ObjectMoving3>().maxVelocitySpeed;
@@ -837,7 +837,7 @@ public class GameController : MonoBehaviour
 
 		if(LevelSelection.clickedLevel == 3)
 		{
-			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPos].transform.position.z);
+			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
 			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 			GameObject go3 = (GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
@@ -845,7 +845,7 @@ public class GameController : MonoBehaviour
 		if(LevelSelection.clickedLevel == 4)
 		{
 			
-			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPos].transform.position.z);
+			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
 			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 			GameObject go2 =(GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
@@ -863,7 +863,7 @@ public class GameController : MonoBehaviour
 		if(LevelSelection.clickedLevel == 7)
 		{
 			
-			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPos].transform.position.z);
+			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
 			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 			GameObject go3 = (GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
@@ -875,7 +875,7 @@ public class GameController : MonoBehaviour
 		
 		if(LevelSelection.clickedLevel == 9)
 		{
-			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPos].transform.position.z);
+			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
 			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 			GameObject go2 = (GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f, new Vector3(0.0f,180.0f,0.0f)));
 		}
@@ -896,7 +896,7 @@ public class GameController : MonoBehaviour
 		
 		if(LevelSelection.clickedLevel == 12)
 		{
-			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPos].transform.position.z);
+			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
 			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 			GameObject go2 = (GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f, new Vector3(0.0f,180.0f,0.0f)));
 		}
@@ -908,7 +908,7 @@ public class GameController : MonoBehaviour
 
 		if(LevelSelection.clickedLevel == 14)
 		{
-			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPos].transform.position.z);
+			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
 			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 			GameObject go2 = (GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f, new Vector3(0.0f,180.0f,0.0f)));
 		}
@@ -924,7 +924,7 @@ public class GameController : MonoBehaviour
 		}
 		if(LevelSelection.clickedLevel == 17)
 		{
-			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPos].transform.position.z);
+			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
 			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 			GameObject go3 = (GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f, new Vector3(0.0f,180.0f,0.0f)));
 
@@ -932,7 +932,7 @@ public class GameController : MonoBehaviour
 
 		if(LevelSelection.clickedLevel == 18)
 		{
-			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPos].transform.position.z);
+			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
 			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 			GameObject go3 = (GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
@@ -973,8 +973,8 @@ public class GameController : MonoBehaviour
 
 
 	/// <summary>
-	/// This redraws the red signal and acts on the cars stored in go by the most recent tap that
-	/// found cars.
+	/// This redraws the red signal and acts on the cars that the last green tap on signal 1 stored
+	/// in go, skipping those already gone.
 	/// </summary>
 	void DrawSignal()
 	{
@@ -983,6 +983,7 @@ public class GameController : MonoBehaviour
 		RedSignal.SetActive (true);
 		for(int i =0;i < go.Length;i++)
 		{
+			if(!go[i]) continue;
 			go[i].GetComponent<ObjectMoving>().velocitySpeed = go[i].GetComponent<ObjectMoving>().maxVelocitySpeed;
 			go[i].rigidbody.constraints = RigidbodyConstraints.FreezeRotationZ;
 			go[i].rigidbody.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotation;

@@ -67,7 +67,7 @@ public class LevelComplete : MonoBehaviour {
     void LevelComAd()
     {
         print(" add in Level complete");
-        IGamesAdsManager.Instance.ShowAd(GameState.LEVEL_FAIL);
+        IGamesAdsManager.Instance.ShowAd(GameState.LEVEL_COMPLETE);
         IGamesAdsManager.Instance.HideGplus();
     }
 

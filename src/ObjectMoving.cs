@@ -35,8 +35,7 @@ public class ObjectMoving : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider col)
 	{
-		// This block is followed by a separate if/else, not an else-if, so for these levels the
-		// final else branch also runs and repeats the same checks.
+		// This block is chained to the level 2 check and the final else, so only one of them runs.
 		if(LevelSelection.clickedLevel == 5 || LevelSelection.clickedLevel == 7 || LevelSelection.clickedLevel == 8 || LevelSelection.clickedLevel == 9 || LevelSelection.clickedLevel == 10){
 			// isReached makes the stop happen once; any other trigger, or this one after the stop
 			// or a crash, sets the car back to full speed.
@@ -53,7 +52,7 @@ public class ObjectMoving : MonoBehaviour {
 				velocitySpeed = maxVelocitySpeed;
 			}
 		}
-		if(LevelSelection.clickedLevel == 2){
+		else if(LevelSelection.clickedLevel == 2){
 			if(col.gameObject.tag == "target" && !isDashed && !isReached)
 			{
 				isReached = true;
@@ -122,7 +121,7 @@ public class ObjectMoving : MonoBehaviour {
 			isDashed = true;
 			// Moves camera 1 toward CrashTweenEnd over 9 seconds; the camera switches to it after
 			// 1 second and the scene changes at 4.5, so the tween never finishes.
-			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "esetype", "easeInBack" ));		
+			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "easetype", "easeInBack" ));		
 			gameObject.rigidbody.constraints = RigidbodyConstraints.None;
 			GameObject go = (GameObject)Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
 			GameObject go1 = (GameObject)Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
@@ -136,14 +135,13 @@ public class ObjectMoving : MonoBehaviour {
 			col.gameObject.rigidbody.AddExplosionForce(5.0f,col.gameObject.transform.position,5.0f,25.0f);
 			col.gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
 			col.rigidbody.AddForce(Vector3.back * 5);
-			// Each assignment replaces the previous one, so only the last line for each body
-			// (FreezeRotationZ) stays in effect.
+			// The Y and Z freezes are added to X, so each body keeps all three rotations frozen.
 			col.rigidbody.constraints = RigidbodyConstraints.FreezeRotationX;
 			rigidbody.constraints = RigidbodyConstraints.FreezeRotationX;
-			col.rigidbody.constraints = RigidbodyConstraints.FreezeRotationY;
-			rigidbody.constraints = RigidbodyConstraints.FreezeRotationY;
-			col.rigidbody.constraints = RigidbodyConstraints.FreezeRotationZ;
-			rigidbody.constraints = RigidbodyConstraints.FreezeRotationZ;
+			col.rigidbody.constraints |= RigidbodyConstraints.FreezeRotationY;
+			rigidbody.constraints |= RigidbodyConstraints.FreezeRotationY;
+			col.rigidbody.constraints |= RigidbodyConstraints.FreezeRotationZ;
+			rigidbody.constraints |= RigidbodyConstraints.FreezeRotationZ;
 			ObjectMovingOpponent.objMovingOpponentInstance.oppVelocitySpeed = 1;
 			gameObject.rigidbody.mass = 30000;
 			gameObject.rigidbody.AddExplosionForce(5.0f,col.gameObject.transform.position,10.0f,50.0f);
@@ -158,13 +156,12 @@ public class ObjectMoving : MonoBehaviour {
 			Invoke("ChangeCam",1);
 		}
 
-		// Precedence means a carOpponenet hit crashes even after level completion; only
-		// carOpponenetOppos is gated by isLevelComplete.
-		if(col.gameObject.tag == "carOpponenet" || col.gameObject.tag == "carOpponenetOppos" && !PublicScript.isLevelComplete)
+		// Either opponent is ignored once the level is complete, as the truck is above.
+		if((col.gameObject.tag == "carOpponenet" || col.gameObject.tag == "carOpponenetOppos") && !PublicScript.isLevelComplete)
 		{
 			PublicScript.isGameOver = true;
 			isDashed = true;
-			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "esetype", "easeInBack" ));
+			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "easetype", "easeInBack" ));
 			rigidbody.constraints = RigidbodyConstraints.FreezeRotationZ;
 			GameObject go = (GameObject)Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
 			GameObject go1 = (GameObject)Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
@@ -175,10 +172,10 @@ public class ObjectMoving : MonoBehaviour {
 			col.rigidbody.AddForce(Vector3.back * 5);
 			col.rigidbody.constraints = RigidbodyConstraints.FreezeRotationX;
 			rigidbody.constraints = RigidbodyConstraints.FreezeRotationX;
-			col.rigidbody.constraints = RigidbodyConstraints.FreezeRotationY;
-			rigidbody.constraints = RigidbodyConstraints.FreezeRotationY;
-			col.rigidbody.constraints = RigidbodyConstraints.FreezeRotationZ;
-			rigidbody.constraints = RigidbodyConstraints.FreezeRotationZ;
+			col.rigidbody.constraints |= RigidbodyConstraints.FreezeRotationY;
+			rigidbody.constraints |= RigidbodyConstraints.FreezeRotationY;
+			col.rigidbody.constraints |= RigidbodyConstraints.FreezeRotationZ;
+			rigidbody.constraints |= RigidbodyConstraints.FreezeRotationZ;
 			// Sets speed on whichever opponent last registered the static instance, not
 			// necessarily the one hit.
 			ObjectMovingOpponent.objMovingOpponentInstance.oppVelocitySpeed = 5;

@@ -31,8 +31,7 @@ public class ObjectMoving2 : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider col)
 	{
-		// Not chained to the next if, so for these levels the closing else branch also runs and
-		// can reset speed.
+		// Chained to the next if, so for these levels the closing else branch does not run.
 		if(LevelSelection.clickedLevel == 6 || LevelSelection.clickedLevel == 7 || LevelSelection.clickedLevel == 8 || LevelSelection.clickedLevel == 9 || LevelSelection.clickedLevel == 10){
 			if(col.gameObject.tag == "target3" && !isDashed && !isReached)
 			{
@@ -54,7 +53,7 @@ public class ObjectMoving2 : MonoBehaviour {
 				velocitySpeed = maxVelocitySpeed;
 			}
 		}
-		if(LevelSelection.clickedLevel == 2){
+		else if(LevelSelection.clickedLevel == 2){
 			if(col.gameObject.tag == "target3" && !isDashed && !isReached)
 			{
 				// For level 2, with z at -11 or below the car stops; at -10 it drives on through
@@ -133,7 +132,7 @@ public class ObjectMoving2 : MonoBehaviour {
 		{ 
 			PublicScript.isGameOver = true;
 			isDashed = true;
-			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "esetype", "easeInBack" ));		
+			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "easetype", "easeInBack" ));		
 			gameObject.rigidbody.constraints = RigidbodyConstraints.None;
 			GameObject go = (GameObject)Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
 			GameObject go1 = (GameObject)Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
@@ -159,12 +158,12 @@ public class ObjectMoving2 : MonoBehaviour {
 			cardashSound.mee.carDashSoundFun();
 		}
 
-		// carOpponenet crashes regardless of isLevelComplete because && binds before ||.
-		if(col.gameObject.tag == "carOpponenet" || col.gameObject.tag == "carOpponenetOppos" && !PublicScript.isLevelComplete)
+		// Neither opponent crashes once the level is complete.
+		if((col.gameObject.tag == "carOpponenet" || col.gameObject.tag == "carOpponenetOppos") && !PublicScript.isLevelComplete)
 		{
 			PublicScript.isGameOver = true;
 			isDashed = true;
-			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "esetype", "easeInBack" ));
+			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "easetype", "easeInBack" ));
 			rigidbody.constraints = RigidbodyConstraints.FreezeRotationZ ;
 			GameObject go = (GameObject)Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
 			GameObject go1 = (GameObject)Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));

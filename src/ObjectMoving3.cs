@@ -31,7 +31,7 @@ public class ObjectMoving3 : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider col)
 	{
-		// Separate if, so in these levels the final else also runs after this block.
+		// Chained to the next if, so in these levels the final else does not run.
 		if(LevelSelection.clickedLevel == 6 || LevelSelection.clickedLevel == 7 || LevelSelection.clickedLevel == 8 || LevelSelection.clickedLevel == 9 || LevelSelection.clickedLevel == 10){
 			if(col.gameObject.tag == "target5" && !isDashed && !isReached)
 			{
@@ -46,7 +46,7 @@ public class ObjectMoving3 : MonoBehaviour {
 		}
 		// Only level 2 checks position on this lane; other levels stop at the first target5
 		// trigger.
-		if(LevelSelection.clickedLevel == 2){
+		else if(LevelSelection.clickedLevel == 2){
 			if(col.gameObject.tag == "target5" && !isDashed && !isReached)
 			{
 				if(transform.position.z <= -11)
@@ -117,7 +117,7 @@ public class ObjectMoving3 : MonoBehaviour {
 		{ 
 			PublicScript.isGameOver = true;
 			isDashed = true;
-			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "esetype", "easeInBack" ));		
+			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "easetype", "easeInBack" ));		
 			gameObject.rigidbody.constraints = RigidbodyConstraints.None;
 			GameObject go = (GameObject)Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
 			GameObject go1 = (GameObject)Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
@@ -140,13 +140,12 @@ public class ObjectMoving3 : MonoBehaviour {
 			cardashSound.mee.carDashSoundFun();
 		}
 		
-		// The isLevelComplete guard only applies to carOpponenetOppos, through operator
-		// precedence.
-		if(col.gameObject.tag == "carOpponenet" || col.gameObject.tag == "carOpponenetOppos" && !PublicScript.isLevelComplete)
+		// The isLevelComplete guard applies to both opponents.
+		if((col.gameObject.tag == "carOpponenet" || col.gameObject.tag == "carOpponenetOppos") && !PublicScript.isLevelComplete)
 		{
 			PublicScript.isGameOver = true;
 			isDashed = true;
-			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "esetype", "easeInBack" ));
+			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "easetype", "easeInBack" ));
 			rigidbody.constraints = RigidbodyConstraints.FreezeRotationZ ;
 			GameObject go = (GameObject)Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
 			GameObject go1 = (GameObject)Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));

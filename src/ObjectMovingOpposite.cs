@@ -110,7 +110,7 @@ public class ObjectMovingOpposite : MonoBehaviour
             PublicScript.isGameOver = true;
 
             isDashed = true;
-            iTween.MoveTo(GameController.GameControllerInstance.cams[1], iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "esetype", "easeInBack"));
+            iTween.MoveTo(GameController.GameControllerInstance.cams[1], iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "easetype", "easeInBack"));
             gameObject.rigidbody.constraints = RigidbodyConstraints.None;
             GameObject emitted = (GameObject)Instantiate(Resources.Load("carDash"), transform.position, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
             GameObject emittedDust = (GameObject)Instantiate(Resources.Load("dust"), transform.position, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
@@ -154,7 +154,7 @@ public class ObjectMovingOpposite : MonoBehaviour
             PublicScript.isGameOver = true;
 
             isDashed = true;
-            iTween.MoveTo(GameController.GameControllerInstance.cams[1], iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "esetype", "easeInBack"));
+            iTween.MoveTo(GameController.GameControllerInstance.cams[1], iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "easetype", "easeInBack"));
             gameObject.rigidbody.constraints = RigidbodyConstraints.None;
             GameObject emitted = (GameObject)Instantiate(Resources.Load("carDash"), transform.position, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
             GameObject emittedDust = (GameObject)Instantiate(Resources.Load("dust"), transform.position, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));

@@ -34,6 +34,8 @@ public class CameraShake : MonoBehaviour
 			camTransform.localPosition = originalPos + Random.insideUnitSphere * shakeAmount;
 			
 			shake -= Time.deltaTime * decreaseFactor;
+			if (shake <= 0)
+				camTransform.localPosition = originalPos;
 		}
 		else
 		{

@@ -80,6 +80,7 @@ public class JobTests : GameTest
 	{
 		GameController game = Level(1);
 		WaitUntil(29.66f);
+		Vector3 pose = game.cams[0].transform.localPosition;
 		Runner.Tap(300, 300);
 		Until(() => PublicScript.isGameOver, 1);
 		float crashed = Time.time;
@@ -90,6 +91,8 @@ public class JobTests : GameTest
 		Assert.Contains("sound: carDash", printed);
 		Assert.True(CameraShake.shake > 0);
 		Assert.NotEqual(still.x, game.cams[0].transform.localPosition.x);
+		WaitUntil(crashed + 0.9f);
+		Assert.Equal(pose, game.cams[0].transform.localPosition);
 		WaitUntil(crashed + 1.1f);
 		Assert.True(game.cams[1].activeInHierarchy);
 		Transform crashCamera = game.cams[1].transform;
@@ -122,11 +125,19 @@ public class JobTests : GameTest
 		Until(() => GameController.carCount == 1, 10);
 		Assert.False(released);
 		Assert.InRange(held.transform.position.z, 0, 1);
+		Runner.Tap(300, 300);
+		Runner.Tap(400, 300);
+		Runner.Tap(400, 300);
+		Runner.Tap(300, 300);
+		Assert.True(game.RedSignal.activeInHierarchy);
+		Assert.DoesNotContain(printed, line => line.StartsWith("error:"));
 
 		game = Level(10);
 		Runner.Wait(18.1f);
 		released = GameObject.FindWithTag("AiCar2");
 		held = GameObject.FindWithTag("AiCar");
+		Assert.Equal(0, released.GetComponent<ObjectMoving2>().velocitySpeed);
+		Assert.Equal(0, held.GetComponent<ObjectMoving>().velocitySpeed);
 		Assert.True(game.RedSignal3.activeInHierarchy);
 		Runner.Tap(500, 300);
 		Assert.True(game.GreenSignal3.activeInHierarchy);
@@ -150,7 +161,7 @@ public class JobTests : GameTest
 		Assert.Equal(2, PlayerPrefs.GetInt("unlockLevels"));
 		Assert.Equal("Total Score    : 150", GameObject.Find("totalScore").GetComponent<GUIText>().text);
 		Assert.Equal("Buses Passed : 10", GameObject.Find("carpassed").GetComponent<GUIText>().text);
-		Assert.Contains("ads: show ad (LEVEL_FAIL)", printed);
+		Assert.Contains("ads: show ad (LEVEL_COMPLETE)", printed);
 		Runner.Tap(400, 72);
 		Assert.Contains("open URL: market://search?q=pub:Example Studio", printed);
 		Runner.Tap(720, 55);

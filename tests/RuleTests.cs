@@ -108,6 +108,21 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void CrossTrafficMetAfterTheLevelIsCompleteFailsNothing()
+	{
+		foreach (var c in new[] { (level: 1, signal: 300, time: 33f), (level: 10, signal: 500, time: 31.1f) })
+		{
+			Level(c.level);
+			Runner.Wait(c.time);
+			PublicScript.isLevelComplete = true;
+			Runner.Tap(c.signal, 300);
+			Runner.Wait(5);
+			Assert.False(PublicScript.isGameOver, "level " + c.level);
+			Assert.Equal("level" + c.level, Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
 	public void ReplayingAnEarlierLevelUnlocksNothing()
 	{
 		PlayerPrefs.SetInt("unlockLevels", 3);
