@@ -44,9 +44,9 @@ public class DumyCarsMenu : MonoBehaviour {
 		CarPosition = new Vector3(pos[carPos].transform.position.x,
 		                          pos[carPos].transform.position.y,
 		                          pos[carPos].transform.position.z);
-		GameObject currentCar = (GameObject)Instantiate(Resources.Load("Car1") ,
-		                                           CarPosition ,
-		                                           Quaternion.AngleAxis(0, new Vector3(0,180,0)));
+		Instantiate(Resources.Load("Car1") ,
+		            CarPosition ,
+		            Quaternion.AngleAxis(0, new Vector3(0,180,0)));
 		carPos++;
 	}
 }

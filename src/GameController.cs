@@ -808,11 +808,11 @@ public class GameController : MonoBehaviour
 		// advances below.
 		if(carPos == 1 || carPos == 3)
 		{
-			GameObject EnemyTruck = (GameObject) Instantiate(Resources.Load("truckOpponent"),TruckPos, Quaternion.AngleAxis(90.0f , new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("truckOpponent"),TruckPos, Quaternion.AngleAxis(90.0f , new Vector3(0.0f,180.0f,0.0f)));
 		}
 		else
 		{
-		GameObject EnemyCar = (GameObject) Instantiate(Resources.Load("carOpponenet"),carPositionOpp, Quaternion.AngleAxis(90.0f , new Vector3(0.0f,180.0f,0.0f)));
+		Instantiate(Resources.Load("carOpponenet"),carPositionOpp, Quaternion.AngleAxis(90.0f , new Vector3(0.0f,180.0f,0.0f)));
 		}
 
 		// All indices advance on every spawn, even on levels that do not use them, and they wrap
@@ -825,59 +825,59 @@ public class GameController : MonoBehaviour
 		carPos3++;
 		if(LevelSelection.clickedLevel == 1)
 		{
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car1"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car1"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 
 		}
 
 		if(LevelSelection.clickedLevel == 2)
 		{
 
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 
 		if(LevelSelection.clickedLevel == 3)
 		{
 			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
-			GameObject go3 = (GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 		
 		if(LevelSelection.clickedLevel == 4)
 		{
 			
 			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
-			GameObject go2 =(GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 		
 		if(LevelSelection.clickedLevel == 5)
 		{
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 		
 		if(LevelSelection.clickedLevel == 6)
 		{
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car1"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car1"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 
 		if(LevelSelection.clickedLevel == 7)
 		{
 			
 			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
-			GameObject go3 = (GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 		
 		if(LevelSelection.clickedLevel == 8)
 		{
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 		
 		if(LevelSelection.clickedLevel == 9)
 		{
 			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
-			GameObject go2 = (GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f, new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f, new Vector3(0.0f,180.0f,0.0f)));
 		}
 
 		if(LevelSelection.clickedLevel == 10)
@@ -885,66 +885,66 @@ public class GameController : MonoBehaviour
 			// Level 10 uses the second lane spawn points pos2, which matches signal 3 being shown
 			// only on that level.
 			CarPosition2 = new Vector3(pos2[carPos2].transform.position.x,pos2[carPos2].transform.position.y,pos2[carPos2].transform.position.z);
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car1"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
-			GameObject go2 = (GameObject) Instantiate(Resources.Load("Car3"),CarPosition2,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car1"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car3"),CarPosition2,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 		
 		if(LevelSelection.clickedLevel == 11)
 		{
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car1"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car1"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 		
 		if(LevelSelection.clickedLevel == 12)
 		{
 			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
-			GameObject go2 = (GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f, new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f, new Vector3(0.0f,180.0f,0.0f)));
 		}
 
 		if(LevelSelection.clickedLevel == 13)
 		{
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 
 		if(LevelSelection.clickedLevel == 14)
 		{
 			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
-			GameObject go2 = (GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f, new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f, new Vector3(0.0f,180.0f,0.0f)));
 		}
 
 		if(LevelSelection.clickedLevel == 15)
 		{
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car1"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car1"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 		
 		if(LevelSelection.clickedLevel == 16)
 		{
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 		if(LevelSelection.clickedLevel == 17)
 		{
 			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
-			GameObject go3 = (GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f, new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f, new Vector3(0.0f,180.0f,0.0f)));
 
 		}
 
 		if(LevelSelection.clickedLevel == 18)
 		{
 			CarPositionOposite = new Vector3(posOpposite[carPosOpposite].transform.position.x,posOpposite[carPosOpposite].transform.position.y,posOpposite[carPosOpposite].transform.position.z);
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
-			GameObject go3 = (GameObject) Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car3Opposite"),CarPositionOposite,Quaternion.AngleAxis(180.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 
 		if(LevelSelection.clickedLevel == 19)
 		{
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car2"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 		
 		if(LevelSelection.clickedLevel == 20)
 		{
-			GameObject go = (GameObject) Instantiate(Resources.Load("Car1"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
+			Instantiate(Resources.Load("Car1"),CarPosition,Quaternion.AngleAxis(0.0f,new Vector3(0.0f,180.0f,0.0f)));
 		}
 		
 	}

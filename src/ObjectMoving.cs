@@ -123,8 +123,8 @@ public class ObjectMoving : MonoBehaviour {
 			// 1 second and the scene changes at 4.5, so the tween never finishes.
 			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "easetype", "easeInBack" ));		
 			gameObject.rigidbody.constraints = RigidbodyConstraints.None;
-			GameObject go = (GameObject)Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
-			GameObject go1 = (GameObject)Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
+			Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
+			Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
 			// The sound object may be absent in a scene, hence the check here.
 			if(cardashSound.mee)
 			cardashSound.mee.carDashSoundFun();
@@ -163,8 +163,8 @@ public class ObjectMoving : MonoBehaviour {
 			isDashed = true;
 			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "easetype", "easeInBack" ));
 			rigidbody.constraints = RigidbodyConstraints.FreezeRotationZ;
-			GameObject go = (GameObject)Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
-			GameObject go1 = (GameObject)Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
+			Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
+			Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
 			col.gameObject.layer = 8;
 			col.gameObject.rigidbody.mass = 30000;
 			col.gameObject.rigidbody.AddExplosionForce(5.0f,col.gameObject.transform.position,10.0f,50.0f);

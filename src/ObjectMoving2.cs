@@ -134,8 +134,8 @@ public class ObjectMoving2 : MonoBehaviour {
 			isDashed = true;
 			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "easetype", "easeInBack" ));		
 			gameObject.rigidbody.constraints = RigidbodyConstraints.None;
-			GameObject go = (GameObject)Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
-			GameObject go1 = (GameObject)Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
+			Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
+			Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
 			col.gameObject.layer = 8;
 			// Unlike the first lane, the truck is made light (20) against this car's 1000 and left
 			// unconstrained, so the truck is thrown about.
@@ -165,8 +165,8 @@ public class ObjectMoving2 : MonoBehaviour {
 			isDashed = true;
 			iTween.MoveTo(GameController.GameControllerInstance.cams[1],iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "easetype", "easeInBack" ));
 			rigidbody.constraints = RigidbodyConstraints.FreezeRotationZ ;
-			GameObject go = (GameObject)Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
-			GameObject go1 = (GameObject)Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
+			Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
+			Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
 			col.gameObject.layer = 8;
 			col.gameObject.rigidbody.mass = 1000;
 			col.gameObject.rigidbody.AddExplosionForce(5.0f,col.gameObject.transform.position,10.0f,50.0f);

@@ -112,8 +112,8 @@ public class ObjectMovingOpposite : MonoBehaviour
             isDashed = true;
             iTween.MoveTo(GameController.GameControllerInstance.cams[1], iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "easetype", "easeInBack"));
             gameObject.rigidbody.constraints = RigidbodyConstraints.None;
-            GameObject emitted = (GameObject)Instantiate(Resources.Load("carDash"), transform.position, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-            GameObject emittedDust = (GameObject)Instantiate(Resources.Load("dust"), transform.position, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("carDash"), transform.position, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("dust"), transform.position, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
           
          
             // Moving the hit vehicle to layer 8 changes which layers it collides with from now on.
@@ -156,8 +156,8 @@ public class ObjectMovingOpposite : MonoBehaviour
             isDashed = true;
             iTween.MoveTo(GameController.GameControllerInstance.cams[1], iTween.Hash("x", GameController.GameControllerInstance.CrashTweenEnd.transform.position.x, "y", GameController.GameControllerInstance.CrashTweenEnd.transform.position.y, "z", GameController.GameControllerInstance.CrashTweenEnd.transform.position.z, "time", 9, "delay", 0, "easetype", "easeInBack"));
             gameObject.rigidbody.constraints = RigidbodyConstraints.None;
-            GameObject emitted = (GameObject)Instantiate(Resources.Load("carDash"), transform.position, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-            GameObject emittedDust = (GameObject)Instantiate(Resources.Load("dust"), transform.position, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("carDash"), transform.position, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("dust"), transform.position, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
          
             
             col.gameObject.layer = 8;
