@@ -17,12 +17,12 @@ public class LevelComplete : MonoBehaviour {
     public GameObject UIs;
 
  	
-	float xval;
-   	float xdashval;
-   	float ydashval;
+	float aspectRatio;
+   	float scaledWidth;
+   	float widthDivisor;
     GUITexture[] allscreens;
     GUITexture[] menutextures;
-    float zval;
+    float heightDivisor;
 
 	// Use this for initialization
 	void Start () {
@@ -214,53 +214,54 @@ public class LevelComplete : MonoBehaviour {
 
 
                 // Uses 1280 as the reference width and 480 as the reference shorter side.
-                buttoncalculations(menu_textures.pixelInset.width, menu_textures.pixelInset.height, (float)1280, (float)480);
-				// The width is Screen.width/ydashval, which equals inset width * Screen.width /
-				// 1280; the height is that width divided by xval.
-				menu_textures.pixelInset = new Rect(-((float)Screen.width / ydashval) / 2, -((float)Screen.width / zval) / 2,(float)Screen.width / ydashval, (float)Screen.width / zval);
+                buttoncalculations(menu_textures.pixelInset.width, menu_textures.pixelInset.height, buildTexPageWidth, 480);
+				// The width is Screen.width/widthDivisor, which equals inset width * Screen.width /
+				// 1280; the height is that width divided by aspectRatio.
+				menu_textures.pixelInset = new Rect(-(Screen.width / widthDivisor) / 2, -(Screen.width / heightDivisor) / 2,Screen.width / widthDivisor, Screen.width / heightDivisor);
 				
 				
 				
 			}
 			else //for background
 			{
-				menu_textures.pixelInset = new Rect((float)(-Screen.width / 2), (float)(-Screen.height / 2), (float)Screen.width, (float)Screen.height);
+				menu_textures.pixelInset = new Rect(-Screen.width / 2, -Screen.height / 2, Screen.width, Screen.height);
 			}
 		}
 		
 	}
 	
-	void xfun(float buttonwidth, float buttonheight)
+	void calcAspectRatio(float buttonwidth, float buttonheight)
 	{
 
 
-        xval = buttonwidth / buttonheight;
+        aspectRatio = buttonwidth / buttonheight;
 	}
 
-    void xdashfun(float buttonwidth, float pageres, float minscreen)
+    void calcScaledWidth(float buttonwidth, float pageres, float minscreen)
 	{
-        xdashval = buttonwidth * minscreen / pageres;
+        scaledWidth = buttonwidth * minscreen / pageres;
 	}
 	 
 
-    void ydashfun(float minscreen, float xdashval)
+    void calcWidthDivisor(float minscreen, float scaledWidth)
 	{
-        ydashval = minscreen / xdashval;
+        widthDivisor = minscreen / scaledWidth;
 	}
 
-	void zfun()
+	void calcHeightDivisor()
 	{
-		zval = xval * ydashval;
+		heightDivisor = aspectRatio * widthDivisor;
 	}
  
     /// <summary>
-    /// The order matters: ydashfun reads xdashval and zfun reads xval and ydashval.
+    /// The order matters: calcWidthDivisor reads scaledWidth and calcHeightDivisor reads
+    /// aspectRatio and widthDivisor.
     /// </summary>
     void buttoncalculations(float buttonwidth,float buttonheight,float pageres,float minscreen)
 	{
-        xfun(buttonwidth, buttonheight);
-        xdashfun(buttonwidth, pageres,minscreen);
-        ydashfun(minscreen, xdashval);
-		zfun();
+        calcAspectRatio(buttonwidth, buttonheight);
+        calcScaledWidth(buttonwidth, pageres,minscreen);
+        calcWidthDivisor(minscreen, scaledWidth);
+		calcHeightDivisor();
 	}
 }
