@@ -686,7 +686,7 @@ public class GameController : MonoBehaviour
 					}
 				}
 				else
-					Invoke ("DrawSignal4", 0.0001f);
+					Invoke ("DrawSignal5", 0.0001f);
 			}
 		}
 		
@@ -949,7 +949,7 @@ public class GameController : MonoBehaviour
 		
 	}
 
-	void DrawSignal4()
+	void DrawSignal5()
 	{
 		target5.SetActive (true);
 		GreenSignal5.SetActive (false);
