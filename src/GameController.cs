@@ -420,12 +420,12 @@ public class GameController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Index 1 must exist in cams, because SwitchCame indexes it directly.
+	/// Index 1 must exist in cams, because SwitchCam indexes it directly.
 	/// </summary>
 	void ChangeCam()
 	{
 		camIndex=1;
-		SwitchCame();
+		SwitchCam();
 	}
 
 	/// <summary>
@@ -446,7 +446,7 @@ public class GameController : MonoBehaviour
 				PublicScript.isGameOver=true;
 				camIndex=2;
 				
-				SwitchCame();
+				SwitchCam();
 				
 				// The camera pan lasts 9 s, but Crash loads the failed screen after 4 s, so the
 				// pan is cut off partway.
@@ -464,7 +464,7 @@ public class GameController : MonoBehaviour
 				PublicScript.isGameOver=true;
 				camIndex=2;
 				
-				SwitchCame();
+				SwitchCam();
 				
 				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
@@ -479,7 +479,7 @@ public class GameController : MonoBehaviour
 				PublicScript.isGameOver=true;
 				camIndex=2;
 				
-				SwitchCame();
+				SwitchCam();
 				
 				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
@@ -494,7 +494,7 @@ public class GameController : MonoBehaviour
 				PublicScript.isGameOver=true;
 				camIndex=2;
 				
-				SwitchCame();
+				SwitchCam();
 				
 				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
@@ -509,7 +509,7 @@ public class GameController : MonoBehaviour
 				PublicScript.isGameOver=true;
 				camIndex=2;
 				
-				SwitchCame();
+				SwitchCam();
 				
 				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
@@ -524,7 +524,7 @@ public class GameController : MonoBehaviour
 				PublicScript.isGameOver=true;
 				camIndex=2;
 				
-				SwitchCame();
+				SwitchCam();
 				
 				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
@@ -539,7 +539,7 @@ public class GameController : MonoBehaviour
 				PublicScript.isGameOver=true;
 				camIndex=2;
 				
-				SwitchCame();
+				SwitchCam();
 				
 				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
@@ -554,7 +554,7 @@ public class GameController : MonoBehaviour
 				PublicScript.isGameOver=true;
 				camIndex=2;
 				
-				SwitchCame();
+				SwitchCam();
 				
 				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
@@ -569,7 +569,7 @@ public class GameController : MonoBehaviour
 				PublicScript.isGameOver=true;
 				camIndex=2;
 				
-				SwitchCame();
+				SwitchCam();
 				
 				iTween.MoveTo(GameController.GameControllerInstance.cams[2], iTween.Hash("x",GameController.GameControllerInstance.TjTweenEnd.transform.position.x, "y",GameController.GameControllerInstance.TjTweenEnd.transform.position.y, "z",GameController.GameControllerInstance.TjTweenEnd.transform.position.z,"time",9,"delay",0,"easetype","easeInBack" ));
 				Invoke("Crash",4.0f);
@@ -696,7 +696,7 @@ public class GameController : MonoBehaviour
 	/// Every camera is switched off and the camIndex camera switched back on, so only that one
 	/// stays active when the loop ends. camIndex must be below cams.Length.
 	/// </summary>
-	public void SwitchCame()
+	public void SwitchCam()
 	{
 		for(int i=0;i<cams.Length;i++)
 		{

@@ -197,7 +197,7 @@ public class ObjectMoving : MonoBehaviour {
 	void ChangeCam()
 	{
 		GameController.GameControllerInstance.camIndex = 1;
-		GameController.GameControllerInstance.SwitchCame();
+		GameController.GameControllerInstance.SwitchCam();
 	}
 	/// <summary>
 	/// Disables every movement script at once so Update stops overwriting velocity and the wreck

@@ -192,7 +192,7 @@ public class ObjectMoving2 : MonoBehaviour {
 	void ChangeCam()
 	{
 		GameController.GameControllerInstance.camIndex = 1;
-		GameController.GameControllerInstance.SwitchCame();
+		GameController.GameControllerInstance.SwitchCam();
 	}
 	/// <summary>
 	/// Covers first- and second-lane cars too, so a crash here also halts every other lane.

@@ -172,7 +172,7 @@ public class ObjectMoving3 : MonoBehaviour {
 	void ChangeCam()
 	{
 		GameController.GameControllerInstance.camIndex = 1;
-		GameController.GameControllerInstance.SwitchCame();
+		GameController.GameControllerInstance.SwitchCam();
 	}
 	/// <summary>
 	/// Stops all three lanes and every opponent type, so traffic freezes one second after the

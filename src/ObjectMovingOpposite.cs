@@ -188,7 +188,7 @@ public class ObjectMovingOpposite : MonoBehaviour
     void ChangeCam()
     {
         GameController.GameControllerInstance.camIndex = 1;
-        GameController.GameControllerInstance.SwitchCame();
+        GameController.GameControllerInstance.SwitchCam();
     }
     void RemoveScript()
     {
