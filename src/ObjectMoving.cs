@@ -126,8 +126,8 @@ public class ObjectMoving : MonoBehaviour {
 			Instantiate(Resources.Load("carDash"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
 			Instantiate(Resources.Load("dust"),transform.position,Quaternion.AngleAxis(180, new Vector3(0,0,0)));
 			// The sound object may be absent in a scene, hence the check here.
-			if(cardashSound.mee)
-			cardashSound.mee.carDashSoundFun();
+			if(cardashSound.instance)
+			cardashSound.instance.carDashSoundFun();
 			col.gameObject.layer = 8;
 			// Mass 30000 on both bodies makes the explosion and push forces below barely move
 			// them.

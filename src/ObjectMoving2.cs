@@ -155,7 +155,7 @@ public class ObjectMoving2 : MonoBehaviour {
 			CameraShake.shake = 0.5f;
 			Invoke("ChangeCam",1);
 			// No null check on the sound instance here, unlike ObjectMoving.
-			cardashSound.mee.carDashSoundFun();
+			cardashSound.instance.carDashSoundFun();
 		}
 
 		// Neither opponent crashes once the level is complete.

@@ -137,7 +137,7 @@ public class ObjectMoving3 : MonoBehaviour {
 			Invoke("Crash",4.5f);
 			CameraShake.shake = 0.5f;
 			Invoke("ChangeCam",1);
-			cardashSound.mee.carDashSoundFun();
+			cardashSound.instance.carDashSoundFun();
 		}
 		
 		// The isLevelComplete guard applies to both opponents.

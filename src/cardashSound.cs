@@ -1,18 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the car dash clip player; other scripts reach it through the static mee.
+/// Holds the car dash clip player; other scripts reach it through the static instance.
 /// </summary>
 public class cardashSound : MonoBehaviour {
 
-	public static cardashSound mee;
+	public static cardashSound instance;
     public AudioClip carDash;
 	// Use this for initialization
 	void Start () {
 
-		// mee is only assigned in Start, so callers before then see null, and the last instance
+		// instance is only assigned in Start, so callers before then see null, and the last instance
 		// started wins.
-		mee = this;
+		instance = this;
 	}
 
 	public void carDashSoundFun()
