@@ -51,7 +51,7 @@ public class LevelComplete : MonoBehaviour {
         // Moves on to the next level number, which loadAfterNext turns into the scene name; this
         // must come after the unlock check, which compares against the finished level.
         LevelSelection.clickedLevel++;
-		Invoke("acchivement", 1f);
+		Invoke("achievement", 1f);
 
 		tweenThis();
 		
@@ -71,7 +71,7 @@ public class LevelComplete : MonoBehaviour {
         IGamesAdsManager.Instance.HideGplus();
     }
 
-    void acchivement(){
+    void achievement(){
 		leadboard.gameObject.SetActive (true);
 		achGui.gameObject.SetActive (true);
 		fbGui.gameObject.SetActive (true);

@@ -10,7 +10,7 @@ public class SkipCamMov : MonoBehaviour {
     /// Static, so other scripts read it without a reference; reset in Start, so a reloaded scene
     /// begins unskipped.
     /// </summary>
-    public static bool IsClickedonscreen = false;
+    public static bool IsClickedOnScreen = false;
     public static bool IsNotClickedOnScreen = false;
 
     public GameObject Cam1;
@@ -23,7 +23,7 @@ public class SkipCamMov : MonoBehaviour {
     {
         // Both flags are reset here because statics outlive the scene; this pair always holds
         // opposite values.
-        IsClickedonscreen = false;
+        IsClickedOnScreen = false;
         IsNotClickedOnScreen = true;
             Cam1.gameObject.SetActive(true);
             // The Animator drives the intro fly-in, and the tap handler disables it so the fixed
@@ -34,13 +34,13 @@ public class SkipCamMov : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-        Debug.Log(IsClickedonscreen);
+        Debug.Log(IsClickedOnScreen);
         // Only reacts while the camera has not yet arrived; setting IsCamReachesPosBool below
         // makes later taps and the normal arrival path ignore this.
         if ((Input.GetMouseButtonDown(0)) && (GameController.IsCamReachesPosBool == false))
         {
             AudioSource.PlayClipAtPoint(HelpPopUp, GameObject.FindWithTag("MainCamera").transform.position);
-            IsClickedonscreen = true;
+            IsClickedOnScreen = true;
             IsNotClickedOnScreen = false;
             GameController.IsCamReachesPosBool = true;
             // The flag is set before DisplaySignal, so that call sees the camera as already in
