@@ -9,7 +9,7 @@ public class NativeAlertExample : MonoBehaviour
 	/// Set by ShowAlert or ShowAlert1 so the shared finish callback knows which purchase a Yes
 	/// answer means.
 	/// </summary>
-	public static string test=string.Empty;
+	public static string askedProduct=string.Empty;
 	public static int gunsshowtimes;
 	public static int levelshowtimes;
 	void OnEnable()
@@ -29,12 +29,12 @@ public class NativeAlertExample : MonoBehaviour
 	void OnAlertFinish (string clickedBtn)
 	{
 		// Guns buy sku index 4, levels index 1.
-		if (clickedBtn == "Yes" && test == "guns")
+		if (clickedBtn == "Yes" && askedProduct == "guns")
 		{
 			GoogleIAB.purchaseProduct(IGamesInApps.Instance.allSkus[4]);
 
 		}
-		if (clickedBtn == "Yes" && test == "level")
+		if (clickedBtn == "Yes" && askedProduct == "level")
 		{
 			GoogleIAB.purchaseProduct(IGamesInApps.Instance.allSkus[1]);
 		}
@@ -51,12 +51,12 @@ public class NativeAlertExample : MonoBehaviour
 	}
 
 	public static void ShowAlert(){
-		test = "guns";
+		askedProduct = "guns";
 		NativeAlert.AndroidNativeAlert.ShowAlert (string.Empty, "Do you want to unlock all Guns?", "Yes", "No");
 	}
 	
 	public static void ShowAlert1(){
-		test = "level";
+		askedProduct = "level";
 		NativeAlert.AndroidNativeAlert.ShowAlert (string.Empty, "Do you want to unlock all levels?", "Yes", "No");
 	}
 	
