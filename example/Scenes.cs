@@ -94,7 +94,7 @@ public static class Scenes
 	static void Loading()
 	{
 		new GameObject("DumyScript").AddComponent<DumyScript>();
-		new GameObject("loading").AddComponent<loaddddd>();
+		new GameObject("loading").AddComponent<LoadingSpinner>();
 	}
 
 	static void Level()

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class loaddddd : MonoBehaviour {
+public class LoadingSpinner : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
